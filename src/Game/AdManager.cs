@@ -31,6 +31,7 @@ namespace Game {
 			// not set here.
 			if (Advertisement.IsReady (zone)) {
 				Advertisement.Show (zone, options);
+				StartCoroutine (WaitForAd ());
 				Debug.Log ("showing an ad");
 			}
 
