@@ -156,6 +156,7 @@ public class JobTests : GameTest {
 		Assert.Equal (new Vector3 (4, 0.7f, 4), body.position);
 		Engine.Leave (player.gameObject, padB);
 		Engine.Touch (player.gameObject, padB);
+		Engine.Touch (player.gameObject, padA);
 		Assert.Equal (new Vector3 (3, 0.7f, 3), body.position);
 		Assert.Equal (4, PlayerPrefs.GetInt ("Total amount of times being teleported"));
 	}
