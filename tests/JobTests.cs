@@ -143,21 +143,17 @@ public class JobTests : GameTest {
 		GameObject padA = Make ("Teleport Pad A", 3, 3);
 		GameObject padB = Make ("Teleport Pad B", 4, 4);
 		Engine.Frame ();
-		Engine.Touch (player.gameObject, pad1);
-		Assert.Equal (new Vector3 (2, 0.7f, 2), body.position);
-		Engine.Touch (player.gameObject, pad2);
-		Assert.Equal (new Vector3 (2, 0.7f, 2), body.position);
-		Engine.Leave (player.gameObject, pad2);
-		Engine.Touch (player.gameObject, pad2);
-		Assert.Equal (new Vector3 (1, 0.7f, 1), body.position);
-		Engine.Touch (player.gameObject, padA);
-		Assert.Equal (new Vector3 (4, 0.7f, 4), body.position);
-		Engine.Touch (player.gameObject, padB);
-		Assert.Equal (new Vector3 (4, 0.7f, 4), body.position);
-		Engine.Leave (player.gameObject, padB);
-		Engine.Touch (player.gameObject, padB);
-		Engine.Touch (player.gameObject, padA);
-		Assert.Equal (new Vector3 (3, 0.7f, 3), body.position);
+		foreach ((GameObject from, GameObject to) in new [] { (pad1, pad2), (padA, padB) }) {
+			Vector3 fromSpot = new Vector3 (from.transform.position.x, 0.7f, from.transform.position.z);
+			Vector3 toSpot = new Vector3 (to.transform.position.x, 0.7f, to.transform.position.z);
+			Engine.Touch (player.gameObject, from);
+			Engine.Touch (player.gameObject, to);
+			Assert.Equal (toSpot, body.position);
+			Engine.Leave (player.gameObject, to);
+			Engine.Touch (player.gameObject, to);
+			Engine.Touch (player.gameObject, from);
+			Assert.Equal (fromSpot, body.position);
+		}
 		Assert.Equal (4, PlayerPrefs.GetInt ("Total amount of times being teleported"));
 	}
 
