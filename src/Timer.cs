@@ -27,10 +27,11 @@ public class Timer : MonoBehaviour {
 		}
 		done = true;
 
-		if (time < PlayerPrefs.GetFloat (BestTimeKey (), float.MaxValue)) {
-			PlayerPrefs.SetFloat (BestTimeKey (), time);
+		string key = BestTimeKey ();
+		if (time < PlayerPrefs.GetFloat (key, float.MaxValue)) {
+			PlayerPrefs.SetFloat (key, time);
 		}
-		Debug.Log ("Time: " + time + " Best time: " + PlayerPrefs.GetFloat (BestTimeKey ()));
+		Debug.Log ("Time: " + time + " Best time: " + PlayerPrefs.GetFloat (key));
 	}
 
 	public void TimerReset () {
