@@ -23,8 +23,6 @@ namespace UnityEngine.SceneManagement {
 		public static string[] scenes = new string[0];
 		static List<Scene> loaded = new List<Scene> { new Scene { name = "", buildIndex = -1 } };
 
-		public static int sceneCount { get { return loaded.Count; } }
-
 		public static Scene GetActiveScene () {
 			return loaded[0];
 		}
